@@ -6,16 +6,6 @@ using System.Runtime.CompilerServices;
 
 namespace Bravilia.Util.Gui.Panels
 {
-    public enum AdvancedBrushType : int
-    {
-        Solid,
-        HorizontalGradient,
-        VerticalGradient,
-        DiagonalGradient,
-        DarkerColor,
-        LighterColor
-    }
-
     /// <summary>
     /// Gradient brush settings that raise OnChanged when a property changes, so listeners can
     /// react.

@@ -5,6 +5,11 @@ namespace Bravilia.Util.Gui.Panels {
     /// </summary>
 	public enum AdvancedBrushType {
         /// <summary>
+        /// Solid color
+        /// </summary>
+		Solid,
+
+        /// <summary>
         /// Horizontal gradient
         /// </summary>
 		HorizontalGradient, 
@@ -13,6 +18,21 @@ namespace Bravilia.Util.Gui.Panels {
         /// Vertical gradient
         /// </summary>
 		VerticalGradient, 
+
+        /// <summary>
+        /// Diagonal gradient
+        /// </summary>
+		DiagonalGradient,
+
+        /// <summary>
+        /// Gradient to a darker color
+        /// </summary>
+		DarkerColor,
+
+        /// <summary>
+        /// Gradient to a lighter color
+        /// </summary>
+		LighterColor,
         
         /// <summary>
         /// Free angle Gradient

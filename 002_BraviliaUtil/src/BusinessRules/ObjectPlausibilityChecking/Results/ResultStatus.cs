@@ -1,0 +1,8 @@
+namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.Results
+{
+	public enum ResultStatus
+	{
+		Pass,
+		Fail
+	}
+}
