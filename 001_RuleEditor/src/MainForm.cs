@@ -374,6 +374,7 @@ namespace RuleEditor
 			this.bbtValidate.CategoryGuid = new System.Guid("3b9afc3f-ae7c-48e4-9ea6-0b4ae3609479");
 			this.bbtValidate.Id = 13;
 			this.bbtValidate.Name = "bbtValidate";
+			this.bbtValidate.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bbtValidate_ItemClick);
 			// 
 			// bsiExtension
 			// 
@@ -800,6 +801,8 @@ namespace RuleEditor
 			InitializeComponent();
 
 			externalAssemblies = new StringCollection();
+			ReadExternalAssemblies();
+			LoadRuleCheckerAssemblies(externalAssemblies);
 			filename = String.Empty;
 
 			// Starts with an empty, unnamed rule set, so ruleSet is non-null from here on except
@@ -848,6 +851,7 @@ namespace RuleEditor
 					// The path is recorded only after DoLoadAssembly returns, so a file that fails
 					// to load is not remembered.
 					externalAssemblies.Add(openDllDialog.FileName);
+					WriteExternalAssemblies();
 				}
 		}
 
@@ -886,7 +890,7 @@ namespace RuleEditor
 		{
 			// Loads each remembered assembly path; a file that no longer exists is skipped
 			// silently, while other load errors propagate to the caller.
-			foreach (string fileName in externalAssemblies)
+			foreach (string fileName in list)
 			{
 				try
 				{
@@ -896,6 +900,34 @@ namespace RuleEditor
 				{
 				}
 			}
+		}
+
+		/// <summary>
+		/// The remembered assembly paths, one a line, under the user's application data folder.
+		/// </summary>
+		private static string ExternalAssembliesFileName
+		{
+			get { return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "RuleEditor"), "ExternalAssemblies.txt"); }
+		}
+
+		private void ReadExternalAssemblies()
+		{
+			if (File.Exists(ExternalAssembliesFileName))
+				using (StreamReader reader = new StreamReader(ExternalAssembliesFileName))
+				{
+					string line;
+					while ((line = reader.ReadLine()) != null)
+						if (line.Length > 0)
+							externalAssemblies.Add(line);
+				}
+		}
+
+		private void WriteExternalAssemblies()
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(ExternalAssembliesFileName));
+			using (StreamWriter writer = new StreamWriter(ExternalAssembliesFileName))
+				foreach (string fileName in externalAssemblies)
+					writer.WriteLine(fileName);
 		}
 		
 		#endregion
@@ -1007,6 +1039,13 @@ namespace RuleEditor
 					UpdateRules();
 				}
 			}
+		}
+		private void ValidateRules()
+		{
+			if (ruleSet.Validate(false))
+				MessageBox.Show("All rules are valid.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			else
+				MessageBox.Show("There are some invalid rules, possibly because parameters have not been filled in correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 		#endregion
 
@@ -1159,6 +1198,11 @@ namespace RuleEditor
 			EditParameter();
 		}
 
+		private void bbtValidate_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+		{
+			ValidateRules();
+		}
+
 		private void gvRules_DoubleClick(object sender, System.EventArgs e)
 		{
 			EditRule();
@@ -1207,6 +1251,7 @@ namespace RuleEditor
 			{
 				dlg.EditCollection(externalAssemblies);
 			}
+			WriteExternalAssemblies();
 		}
 		#endregion
 
