@@ -45,13 +45,13 @@ namespace Example.App
 			// 
 			this.label1.Location = new System.Drawing.Point(8, 11);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(90, 20);
+			this.label1.Size = new System.Drawing.Size(104, 20);
 			this.label1.TabIndex = 0;
 			this.label1.Text = "Customer &name:";
 			// 
 			// txtName
 			// 
-			this.txtName.Location = new System.Drawing.Point(100, 8);
+			this.txtName.Location = new System.Drawing.Point(116, 8);
 			this.txtName.Name = "txtName";
 			this.componentRuleHandler.SetComponentRule(this.txtName, new Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.ResultHandling.ComponentRule(this.txtName, "NameLength"));
 			this.txtName.Size = new System.Drawing.Size(200, 20);
@@ -59,7 +59,7 @@ namespace Example.App
 			// 
 			// btCheck
 			// 
-			this.btCheck.Location = new System.Drawing.Point(225, 40);
+			this.btCheck.Location = new System.Drawing.Point(241, 40);
 			this.btCheck.Name = "btCheck";
 			this.btCheck.TabIndex = 2;
 			this.btCheck.Text = "&Check";
@@ -67,7 +67,7 @@ namespace Example.App
 			// 
 			// CustomerForm
 			// 
-			this.ClientSize = new System.Drawing.Size(328, 72);
+			this.ClientSize = new System.Drawing.Size(344, 72);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.txtName);
 			this.Controls.Add(this.btCheck);
