@@ -140,7 +140,6 @@ namespace DevExpress.XtraEditors
 			set
 			{
 				dataSource = value;
-				sizeHelper = CreateSizeHelper();
 				OnListChanged(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
 			}
 		}
