@@ -18,11 +18,6 @@ namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.Results
 			this.value = value;
 		}
 
-		public string Name
-		{
-			get { return name; }
-		}
-
 		public object Value
 		{
 			get { return value; }

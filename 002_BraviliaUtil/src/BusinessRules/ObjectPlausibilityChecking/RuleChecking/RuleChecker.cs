@@ -32,10 +32,5 @@ namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.RuleChecking
 		/// True when the object is plausible; details may be added either way.
 		/// </summary>
 		public abstract bool Check(Rule rule, IPlausibilityCheckable checkable, ResultDetailCollection details);
-
-		public override string ToString()
-		{
-			return Name;
-		}
 	}
 }

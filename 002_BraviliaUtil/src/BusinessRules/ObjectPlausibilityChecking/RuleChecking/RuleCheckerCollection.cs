@@ -9,11 +9,6 @@ namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.RuleChecking
 			return List.Add(ruleChecker);
 		}
 
-		public RuleChecker this[int index]
-		{
-			get { return (RuleChecker)List[index]; }
-		}
-
 		/// <summary>
 		/// The checker with that name, or null.
 		/// </summary>
