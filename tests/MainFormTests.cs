@@ -151,6 +151,11 @@ namespace Tests
 				Support.Call(form, "DoLoadAssembly", ExampleCheckerAssembly);
 
 				Assert.NotNull(PlausibilityChecker.RuleCheckers["MinimumLengthChecker"]);
+
+				// Of CheckerBase, ConfiguredChecker and TextLengthChecker only the last is made.
+				int registered = PlausibilityChecker.RuleCheckers.Count;
+				Support.Call(form, "DoLoadAssembly", typeof(CheckerBase).Assembly.Location);
+				Assert.Equal(registered + 1, PlausibilityChecker.RuleCheckers.Count);
 			}
 		}
 

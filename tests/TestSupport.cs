@@ -52,6 +52,21 @@ namespace Tests
 		}
 	}
 
+	/// <summary>
+	/// A checker assembly may hold a base of its checkers and checkers that take arguments; the
+	/// Rule Editor can make neither.
+	/// </summary>
+	public abstract class CheckerBase : RuleChecker
+	{
+	}
+
+	public class ConfiguredChecker : TextLengthChecker
+	{
+		public ConfiguredChecker(int length)
+		{
+		}
+	}
+
 	public static class Support
 	{
 		public const string RulesXml =

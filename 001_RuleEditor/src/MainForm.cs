@@ -876,12 +876,13 @@ namespace RuleEditor
 				types = e.Types;
 			}
 
-			// Every concrete type assignable to RuleChecker is instantiated through its public
-			// parameterless constructor and registered globally.
+			// Every concrete type assignable to RuleChecker that has a public parameterless
+			// constructor is instantiated through it and registered globally; the others are
+			// skipped, so they cannot stop the load halfway.
 			foreach (Type checkerType in types)
 			{
 				// see p. 234 of Essential .NET Vol.1 for details of binding stuff
-				if ((checkerType != null) && (typeof(RuleChecker).IsAssignableFrom(checkerType)))
+				if ((checkerType != null) && (typeof(RuleChecker).IsAssignableFrom(checkerType)) && !checkerType.IsAbstract && (checkerType.GetConstructor(Type.EmptyTypes) != null))
 					PlausibilityChecker.RuleCheckers.Add(checkerType.InvokeMember(String.Empty, BindingFlags.CreateInstance, null, null, null) as RuleChecker);
 			}
 		}
@@ -992,8 +993,9 @@ namespace RuleEditor
 						ruleSet.Add(rule);
 						Changed = true;
 						UpdateSubSets();
-						// Refocuses the newly added rule. This relies on the rules grid being
-						// bound to a RuleSubSet after UpdateSubSets.
+						// Focuses the subset the rule went into, so that the rules grid shows it,
+						// then the newly added rule.
+						gvSubsets.FocusedRowHandle = gvSubsets.GetRowHandle(((IList)ruleSet).IndexOf(ruleSet[rule.ObjectTypeId]));
 						gvRules.FocusedRowHandle = ((RuleSubSet)gvRules.DataSource).IndexOf(rule);
 					}
 				}

@@ -370,6 +370,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 
 		/// <summary>
+		/// The handle of the row that shows the item at that index of the data source.
+		/// </summary>
+		public int GetRowHandle(int dataSourceIndex)
+		{
+			int rowHandle = Array.IndexOf(rowOrder, dataSourceIndex);
+			return rowHandle >= 0 ? rowHandle : GridControl.InvalidRowHandle;
+		}
+
+		/// <summary>
 		/// The point is in the client coordinates of the grid control.
 		/// </summary>
 		public GridHitInfo CalcHitInfo(Point point)
