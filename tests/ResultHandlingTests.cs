@@ -6,6 +6,7 @@ using Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.ResultHandling;
 using Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.Results;
 using Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.Rules;
 using Bravilia.Util.Gui.DevExpressExtensions.XtraEditors;
+using Bravilia.Util.Gui.Panels;
 using Xunit;
 
 namespace Tests
@@ -86,6 +87,21 @@ namespace Tests
 			Assert.Same(list.Items[1], list.SelectedItem);
 			ClickAt(list, 60);
 			Assert.Equal(1, selectionChanges);
+
+			// Measured at the list's width, the detail wraps into many lines and needs the scroll bar.
+			list.Size = new Size(300, 120);
+			list.Items[1].DetailValue = "The name must have at least three characters, must not start with a blank and must hold no digits, so that the letters can be printed on the customer's invoice as they were typed.";
+			Assert.True((bool)Support.Call(new InfoPanelSingleColumnModel(list), "IsNeededScrollBar", list.ClientRectangle));
+		}
+
+		[Fact]
+		public void InfoPanelTakesANullExplanationAsEmpty()
+		{
+			InfoPanel panel = new InfoPanel();
+			panel.ExplanationText = null;
+
+			Assert.Equal(string.Empty, panel.ExplanationText);
+			Assert.False(panel.ShouldSerializeExplanationText());
 		}
 
 		[Fact]

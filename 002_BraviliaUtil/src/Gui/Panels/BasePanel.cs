@@ -150,12 +150,11 @@ namespace Bravilia.Util.Gui.Panels
 		}
 
 		/// <summary>
-		/// This only sets the field and does not rebuild the pen or repaint, so callers after
-		/// construction must refresh those themselves.
+		/// Goes through BorderColor, so the pen takes the colour and the border is repainted.
 		/// </summary>
 		public virtual void ResetBorderColor() 
 		{
-			borderColor = SystemColors.ControlDark;
+			BorderColor = SystemColors.ControlDark;
 		}
 
 		[Category("Appearance"), DefaultValue(1), Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)] 

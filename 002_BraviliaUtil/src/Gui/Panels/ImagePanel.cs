@@ -191,6 +191,7 @@ namespace Bravilia.Util.Gui.Panels
 		/// </summary>
 		protected override void OnEnabledChanged(System.EventArgs e)
 		{
+			imageAttributes.Dispose();
 			imageAttributes = new ImageAttributes();
 			imageAttributes.ClearColorKey();
 
@@ -220,9 +221,9 @@ namespace Bravilia.Util.Gui.Panels
 					System.Math.Min(paintRect.Height, LeftImage.Height));
 				Point location = paintRect.Location;
 				if(leftImageAlignment == ImageAlignment.Center)
-					location.Y += (paintRect.Height - LeftImage.Height) / 2;
+					location.Y += (paintRect.Height - imageSize.Height) / 2;
 				else if(leftImageAlignment == ImageAlignment.Bottom)
-					location.Y += paintRect.Height - LeftImage.Height;
+					location.Y += paintRect.Height - imageSize.Height;
 
 				leftImageDst = new Rectangle(location, imageSize);
 
@@ -250,9 +251,9 @@ namespace Bravilia.Util.Gui.Panels
 					paintRect.Right - imageSize.Width, 
 					paintRect.Top);
 				if(rightImageAlignment == ImageAlignment.Center)
-					location.Y += (paintRect.Height - RightImage.Height) / 2;
+					location.Y += (paintRect.Height - imageSize.Height) / 2;
 				else if(rightImageAlignment == ImageAlignment.Bottom)
-					location.Y += paintRect.Height - RightImage.Height;
+					location.Y += paintRect.Height - imageSize.Height;
 
 				rightImageDst = new Rectangle(location, imageSize);
 

@@ -123,7 +123,7 @@ namespace Bravilia.Util.Gui.Panels
 			{
 				if(explanationText != value)
 				{
-					explanationText = value;
+					explanationText = value != null ? value : string.Empty;
 					Invalidate();
 				}
 			}
@@ -149,6 +149,8 @@ namespace Bravilia.Util.Gui.Panels
 				captionBrush = new SolidBrush(ControlPaint.LightLight(SystemColors.ControlText));
 
 			e.Graphics.DrawString(Text, headerFont, captionBrush, textRect, format);
+			if(!Enabled)
+				captionBrush.Dispose();
 
 			if(ExplanationText.Length > 0)
 			{
@@ -167,6 +169,8 @@ namespace Bravilia.Util.Gui.Panels
 					infoBrush = new SolidBrush(ControlPaint.LightLight(SystemColors.ActiveCaption));
 
 				e.Graphics.DrawString(ExplanationText, addFont, infoBrush, textRect2, format);
+				if(!Enabled)
+					infoBrush.Dispose();
 			}
 		}
 
@@ -177,6 +181,19 @@ namespace Bravilia.Util.Gui.Panels
 				infoBrush = new SolidBrush(ControlPaint.LightLight(SystemColors.Info));
 
 			e.Graphics.FillRectangle(infoBrush, paintRect);
+			if(!Enabled)
+				infoBrush.Dispose();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing)
+			{
+				headerFont.Dispose();
+				addFont.Dispose();
+				format.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 	}
 }

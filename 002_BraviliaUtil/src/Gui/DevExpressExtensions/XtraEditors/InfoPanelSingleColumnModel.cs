@@ -28,7 +28,7 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 			// whole list.
 			for (int itemIndex = 0; itemIndex < fListBox.ItemCount; itemIndex++) 
 			{
-				summHeight += GetItemSize(itemIndex, 0).Height;
+				summHeight += GetItemSize(itemIndex, wndRect.Width).Height;
 				if (summHeight > wndRect.Height) return true;
 			}
 			return false;
@@ -40,8 +40,9 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 			InfoPanelListBoxItem item = InfoPanelListBox.Items[index];
 			
 			// This must mirror the text width in CalcItemInfoCore. If it differs, the measured
-			// heights will not match the painted text.
-			int textAreaWidth = width;
+			// heights will not match the painted text. The 3 are the pixel taken off the width
+			// there and the 1 px inset on each side.
+			int textAreaWidth = width - 3;
 			textAreaWidth -= 2*item.OffsetLeftRight;
 			if (InfoPanelListBox.ShowBorder)
 				textAreaWidth-=2*InfoPanelListBox.BorderWidth;
@@ -79,7 +80,7 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 				result.Height += 6+Convert.ToInt32(sizeDetail.Height);
 			// Tall enough for the taller image, so an image that is larger than its text is not
 			// clipped.
-			int minimalHeight = 2*item.OffsetTopBottom 
+			int minimalHeight = 2 + 2*item.OffsetTopBottom 
 				+ (InfoPanelListBox.ShowBorder ? 2*InfoPanelListBox.BorderWidth : 0) 
 				+ Math.Max(item.LeftImage!=null ? item.LeftImage.Height : 0,
 				item.RightImage!=null ? item.RightImage.Height : 0);

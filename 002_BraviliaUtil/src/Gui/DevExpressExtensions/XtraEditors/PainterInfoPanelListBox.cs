@@ -39,7 +39,8 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 
       // The selection fill goes first so the border, images and text are painted over it.
       if ((e.State & System.Windows.Forms.DrawItemState.Focus) > 0 || (e.State & System.Windows.Forms.DrawItemState.Selected) > 0)
-        e.Graphics.FillRectangle(new SolidBrush(infoPanelItem.InfoPanelListBox.SelectionColor),itemInfo1.Bounds);
+        using (SolidBrush selectionBrush = new SolidBrush(infoPanelItem.InfoPanelListBox.SelectionColor))
+          e.Graphics.FillRectangle(selectionBrush,itemInfo1.Bounds);
 
       if (infoPanelItem.InfoPanelListBox.ShowBorder)
       {
@@ -47,6 +48,7 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
         // Inset keeps the border inside the item bounds.
         pen1.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
         e.Graphics.DrawRectangle(pen1, itemInfo1.Bounds);
+        pen1.Dispose();
       }
 
       if (infoPanelItem.LeftImage != null)
