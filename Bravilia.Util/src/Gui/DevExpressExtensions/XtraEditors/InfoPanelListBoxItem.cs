@@ -11,10 +11,10 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 	/// <summary>
 	/// ListBoxItem for a InfoPanelListBox
 	/// </summary>
-	[TypeConverter("Bravilia.Util.Gui.DevExpressExtensions.XtraEditors.InfoPanelListBoxItemTypeConverter, Bravilia.Util.Gui.DevExpressExtensions.XtraEditors")]
+	[TypeConverter("Bravilia.Util.Gui.DevExpressExtensions.XtraEditors.InfoPanelListBoxItemTypeConverter, Bravilia.Util")]
 	public class InfoPanelListBoxItem : ListBoxItem
 	{
-		#region Privare Fields
+		#region Private Fields
 
 		private string detailValue;
 		private Image leftImage;
