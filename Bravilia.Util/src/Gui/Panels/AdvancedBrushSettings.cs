@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
 
 namespace Bravilia.Util.Gui.Panels
 {
@@ -12,8 +11,6 @@ namespace Bravilia.Util.Gui.Panels
     /// </summary>
     public class AdvancedBrushSettings
     {
-        private EventHandler _OnChanged;
-
         private bool useAdvancedBrush;
         private AdvancedBrushType type;
         private Color startColor;
@@ -32,29 +29,15 @@ namespace Bravilia.Util.Gui.Panels
             this.EndColor = Color.Black;
         }
 
-        public event EventHandler OnChanged
-        {
-            // Synchronized add and remove lock the instance, so concurrent subscriptions cannot
-            // lose a handler.
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            add
-            {
-                this._OnChanged += value;
-            }
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            remove
-            {
-                this._OnChanged -= value;
-            }
-        }
+        public event EventHandler OnChanged;
 
         /// <summary>
         /// EventArgs is passed as null; handlers must not use e.
         /// </summary>
         private void DoChanged()
         {
-            if (this._OnChanged != null)
-                this._OnChanged.Invoke(this, null);
+            if (this.OnChanged != null)
+                this.OnChanged(this, null);
         }
 
         [Category("Appearance")]
@@ -157,20 +140,16 @@ namespace Bravilia.Util.Gui.Panels
 
         public static Brush CreateLinearGradientBrush(Rectangle rectangle, Color color1, Color color2, LinearGradientMode linearGradientMode)
         {
-            Brush brush = null;
             // A zero width or height gives null rather than a brush, since LinearGradientBrush
             // throws on an empty rectangle. Callers must check for null and dispose the brush they
             // get.
-            brush = ((rectangle.Width == 0) || (rectangle.Height == 0)) ? null : new LinearGradientBrush(rectangle, color1, color2, linearGradientMode);
-            return brush;
+            return ((rectangle.Width == 0) || (rectangle.Height == 0)) ? null : new LinearGradientBrush(rectangle, color1, color2, linearGradientMode);
         }
 
         public static Brush CreateLinearGradientBrush(Rectangle rectangle, Color color1, Color color2, float angle)
         {
-            Brush brush = null;
             // The angle is in degrees, measured clockwise from the x axis.
-            brush = ((rectangle.Width == 0) || (rectangle.Height == 0)) ? null : new LinearGradientBrush(rectangle, color1, color2, angle);
-            return brush;
+            return ((rectangle.Width == 0) || (rectangle.Height == 0)) ? null : new LinearGradientBrush(rectangle, color1, color2, angle);
         }
     }
  }

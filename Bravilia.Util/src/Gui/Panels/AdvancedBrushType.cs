@@ -1,7 +1,7 @@
 namespace Bravilia.Util.Gui.Panels {
     /// <summary>
     /// Specifies the advanced brush type used by
-    /// ucGradientAdvancedPanel
+    /// AdvancedBrushSettings
     /// </summary>
 	public enum AdvancedBrushType {
         /// <summary>
