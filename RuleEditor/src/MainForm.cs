@@ -1051,7 +1051,7 @@ namespace RuleEditor
 		}
 		#endregion
 
-		#region [Paramaters]
+		#region [Parameters]
 
 		/// <summary>
 		/// Edit parameter here
@@ -1399,11 +1399,11 @@ namespace RuleEditor
 			if (e.Control == this.gridRules)
 			{
 				DevExpress.XtraGrid.Views.Grid.GridView view = this.gridRules.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
-				DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo heldPoint = view.CalcHitInfo(this.gridRules.PointToClient(Control.MousePosition));
+				DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo hitInfo = view.CalcHitInfo(this.gridRules.PointToClient(Control.MousePosition));
 
 				// The rules context menu is suppressed when right-clicking the column header
 				// panel.
-				if (heldPoint.InColumnPanel)
+				if (hitInfo.InColumnPanel)
 				{
 					e.Cancel = true;
 				}

@@ -218,8 +218,7 @@ namespace Bravilia.Util.Gui.Panels
 			{
 				// The full client rectangle is passed because the inset pen already keeps the
 				// stroke inside it.
-				Rectangle borderRect = ClientRectangle;
-				pevent.Graphics.DrawRectangle(borderPen,borderRect);
+				pevent.Graphics.DrawRectangle(borderPen,ClientRectangle);
 			}
 		}
 

@@ -204,8 +204,7 @@ namespace Bravilia.Util.Gui.Panels
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Rectangle drawRect = ClientRectangle;
-			Rectangle paintRect = drawRect;
+			Rectangle paintRect = ClientRectangle;
 			// Example: a 200 x 56 client with offsets 4 and 2 and a border of 2 gives a 188 x 48
 			// area at (6, 4).
 			paintRect.Inflate(-offsetLeftRight, -offsetTopBottom);

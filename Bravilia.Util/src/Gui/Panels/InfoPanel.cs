@@ -13,7 +13,7 @@ namespace Bravilia.Util.Gui.Panels
 	public class InfoPanel : ImagePanel
 	{
 		private Font headerFont;
-		private Font addFont;
+		private Font detailFont;
 		private StringFormat format;
 		private Image ownImage;
 		private string explanationText;
@@ -26,7 +26,7 @@ namespace Bravilia.Util.Gui.Panels
 			LeftImageAlignment = ImageAlignment.Top;
 
 			headerFont = new Font(DefaultFont.FontFamily, DefaultFont.Size, FontStyle.Bold);
-			addFont = new Font(DefaultFont.FontFamily, DefaultFont.Size, FontStyle.Regular);
+			detailFont = new Font(DefaultFont.FontFamily, DefaultFont.Size, FontStyle.Regular);
 
 			format = new StringFormat();
 			format.Alignment = StringAlignment.Near;
@@ -155,20 +155,20 @@ namespace Bravilia.Util.Gui.Panels
 			if(ExplanationText.Length > 0)
 			{
 				SizeF headerSize = e.Graphics.MeasureString(Text, headerFont, textRect.Width, format);
-				SizeF addSize = e.Graphics.MeasureString(ExplanationText, addFont, textRect.Width - 8, format);
+				SizeF explanationSize = e.Graphics.MeasureString(ExplanationText, detailFont, textRect.Width - 8, format);
 
 				// The explanation sits 6 pixels under the header and 8 pixels in, clipped to the
 				// height that is left. Example: 42 pixels available minus a 13 pixel header leaves
 				// 23 pixels.
 				int heightLeft = textRect.Height - Convert.ToInt32(headerSize.Height) - 6;
-				Rectangle textRect2 = new Rectangle(new Point(textRect.X + 8, textRect.Y + Convert.ToInt32(headerSize.Height) + 6), 
-					new Size(textRect.Width - 8, Math.Min(Convert.ToInt32(addSize.Height), heightLeft)));
+				Rectangle explanationRect = new Rectangle(new Point(textRect.X + 8, textRect.Y + Convert.ToInt32(headerSize.Height) + 6), 
+					new Size(textRect.Width - 8, Math.Min(Convert.ToInt32(explanationSize.Height), heightLeft)));
 
 				Brush infoBrush = SystemBrushes.ActiveCaption;
 				if(!Enabled)
 					infoBrush = new SolidBrush(ControlPaint.LightLight(SystemColors.ActiveCaption));
 
-				e.Graphics.DrawString(ExplanationText, addFont, infoBrush, textRect2, format);
+				e.Graphics.DrawString(ExplanationText, detailFont, infoBrush, explanationRect, format);
 				if(!Enabled)
 					infoBrush.Dispose();
 			}
@@ -190,7 +190,7 @@ namespace Bravilia.Util.Gui.Panels
 			if(disposing)
 			{
 				headerFont.Dispose();
-				addFont.Dispose();
+				detailFont.Dispose();
 				format.Dispose();
 			}
 			base.Dispose(disposing);

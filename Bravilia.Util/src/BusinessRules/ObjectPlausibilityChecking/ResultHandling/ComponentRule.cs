@@ -64,16 +64,13 @@ namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.ResultHandling
         protected InstanceDescriptor GetInstanceDescriptor(object value) 
         {
             ComponentRule componentRule = (ComponentRule)value;
-            
-            ConstructorInfo constructorInfo = null; 
-            object[] arguments = null; 
 
             // Must match an existing constructor signature. If that constructor's parameters
             // change, the lookup yields null.
-            constructorInfo = typeof(ComponentRule).GetConstructor(new Type[]{
+            ConstructorInfo constructorInfo = typeof(ComponentRule).GetConstructor(new Type[]{
                 typeof(Component), typeof(string)
             });
-            arguments = new object[] {
+            object[] arguments = new object[] {
                 componentRule.Component, componentRule.RuleKey
             };
            

@@ -216,7 +216,7 @@ namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.ResultHandling
 
 		public void SetComponentRule(Control control, ComponentRule componentRule)
 		{
-			// this method accepts null and empty comonentRules as parameters
+			// this method accepts null and empty componentRules as parameters
 			// so let's take care of that right away
 			if (componentRule != null && componentRule.RuleKey.Length == 0) 
 				componentRule = null;

@@ -36,7 +36,7 @@ namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.ResultHandling
             }
 
             // Must be in last place at this method!
-            // Makes e.g. visiual inheritance possible!
+            // Makes e.g. visual inheritance possible!
             base.Dispose(disposing);
         }
 
@@ -116,8 +116,7 @@ namespace Bravilia.Util.BusinessRules.ObjectPlausibilityChecking.ResultHandling
         {
             foreach (Result result in results)
             {
-                string src = result.Rule.ViewName;
-                InfoPanelListBoxItem item = new InfoPanelListBoxItem(src, result.ErrorInfo, imageList.Images[result.Status == ResultStatus.Pass ? 0 : 1], null);
+                InfoPanelListBoxItem item = new InfoPanelListBoxItem(result.Rule.ViewName, result.ErrorInfo, imageList.Images[result.Status == ResultStatus.Pass ? 0 : 1], null);
                 item.Tag = result;
                 list.Items.Add(item);
             }

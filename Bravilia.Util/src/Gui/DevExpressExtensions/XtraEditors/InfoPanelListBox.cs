@@ -28,7 +28,7 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 
         private InfoPanelListBoxItemCollection items;
 		private Font headerFont;
-		private Font addFont;
+		private Font detailFont;
 		private StringFormat format;
 		private bool showBorder;
 		private int borderWidth;
@@ -48,7 +48,7 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 		}
 		internal Font DetailFont
 		{
-			get { return addFont; }
+			get { return detailFont; }
 		}
 		#endregion
 
@@ -152,7 +152,7 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 			Items.ListChanged+=new System.ComponentModel.ListChangedEventHandler(this.OnCollectionChanged);
 			Items.InfoPanelListBox=this;
 			headerFont=new Font(Control.DefaultFont.FontFamily,Control.DefaultFont.Size,FontStyle.Bold);
-			addFont=new Font(Control.DefaultFont.FontFamily,Control.DefaultFont.Size,FontStyle.Regular);
+			detailFont=new Font(Control.DefaultFont.FontFamily,Control.DefaultFont.Size,FontStyle.Regular);
 			format=new StringFormat();
 			format.Alignment=StringAlignment.Near;
 			format.LineAlignment=StringAlignment.Near;

@@ -65,17 +65,17 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 		/// </summary>
 		protected override void Attach(object item)
 		{
-			InfoPanelListBoxItem taskListBoxItem=(InfoPanelListBoxItem)item;
-			taskListBoxItem.ItemChanged+= new System.EventHandler(this.OnItemChanged);
+			InfoPanelListBoxItem infoPanelListBoxItem=(InfoPanelListBoxItem)item;
+			infoPanelListBoxItem.ItemChanged+= new System.EventHandler(this.OnItemChanged);
 			// This uses the owner that is set at attach time, so items added before
 			// InfoPanelListBox is assigned keep a null owner.
-			taskListBoxItem.InfoPanelListBox=this.InfoPanelListBox;
+			infoPanelListBoxItem.InfoPanelListBox=this.InfoPanelListBox;
 		}
 		protected override void Detach(object item)
 		{
-			InfoPanelListBoxItem taskListBoxItem=(InfoPanelListBoxItem)item;
-			taskListBoxItem.ItemChanged-= new System.EventHandler(this.OnItemChanged);
-			taskListBoxItem.InfoPanelListBox=null;
+			InfoPanelListBoxItem infoPanelListBoxItem=(InfoPanelListBoxItem)item;
+			infoPanelListBoxItem.ItemChanged-= new System.EventHandler(this.OnItemChanged);
+			infoPanelListBoxItem.InfoPanelListBox=null;
 		}
 	}
 }

@@ -40,14 +40,12 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 		protected InstanceDescriptor GetInstanceDescriptor(object value) 
 		{
 			InfoPanelListBoxItem item=(InfoPanelListBoxItem) value;
-			ConstructorInfo ctor=null;
-			object[] objs=null;
 			// Uses the eight-argument constructor so every property shown there keeps its value.
 			// Tag is not among them and is not serialized.
-			ctor = typeof(InfoPanelListBoxItem).GetConstructor(new Type[] {typeof(object), typeof(string), typeof(Image), typeof(Image), 
+			ConstructorInfo ctor = typeof(InfoPanelListBoxItem).GetConstructor(new Type[] {typeof(object), typeof(string), typeof(Image), typeof(Image), 
 											typeof(int), typeof(int), typeof(ImageAlignment), typeof(ImageAlignment)});
-			objs = new object[] {item.Value,item.DetailValue,item.LeftImage,item.RightImage,item.OffsetLeftRight,item.OffsetTopBottom,item.LeftImageAlignment,item.RightImageAlignment};
-			return new InstanceDescriptor(ctor, objs);
+			object[] arguments = new object[] {item.Value,item.DetailValue,item.LeftImage,item.RightImage,item.OffsetLeftRight,item.OffsetTopBottom,item.LeftImageAlignment,item.RightImageAlignment};
+			return new InstanceDescriptor(ctor, arguments);
 		}
 	}
 }

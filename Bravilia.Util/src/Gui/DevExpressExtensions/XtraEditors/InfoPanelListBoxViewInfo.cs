@@ -89,7 +89,7 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 
 		protected override BaseListBoxViewInfo.ItemInfo CalcItemInfoCore(Rectangle bounds, object item, string itemText, int itemIndex)
 		{
-			InfoPanelListBoxItem aInfoPanelItemInfo=OwnerControl.Items[itemIndex];
+			InfoPanelListBoxItem aInfoPanelItem=OwnerControl.Items[itemIndex];
 			// One pixel is taken from the width and one from each side, so the panels are
 			// separated by a gap.
 			bounds.Width-=1;
@@ -100,42 +100,42 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 			// The content box shrinks by the item offsets and, when a border is shown, by the
 			// border width as well. For example, a 200x60 item with offsets 4/2 and a border of 1
 			// gives a 190x54 content box.
-			aTextBounds.Inflate(-aInfoPanelItemInfo.OffsetLeftRight, -aInfoPanelItemInfo.OffsetTopBottom);
+			aTextBounds.Inflate(-aInfoPanelItem.OffsetLeftRight, -aInfoPanelItem.OffsetTopBottom);
 			if(OwnerControl.ShowBorder) 
 				aTextBounds.Inflate(-OwnerControl.BorderWidth, -OwnerControl.BorderWidth);
 
 			Rectangle aLeftImageRect=Rectangle.Empty;
 			Size aLeftImageSize;
 			Point aLeftImageLocation;
-			if (aInfoPanelItemInfo.LeftImage!=null) 
+			if (aInfoPanelItem.LeftImage!=null) 
 			{
 				// Images are clipped to the content box. Alignment offsets use the real image
 				// height, so a tall image can start above the box.
-				aLeftImageSize=new Size(Math.Min(aTextBounds.Width, aInfoPanelItemInfo.LeftImage.Width),
-					Math.Min(aTextBounds.Height, aInfoPanelItemInfo.LeftImage.Height));
+				aLeftImageSize=new Size(Math.Min(aTextBounds.Width, aInfoPanelItem.LeftImage.Width),
+					Math.Min(aTextBounds.Height, aInfoPanelItem.LeftImage.Height));
 				aLeftImageLocation=aTextBounds.Location;
-				if (aInfoPanelItemInfo.LeftImageAlignment==ImageAlignment.Center) 
-					aLeftImageLocation.Y+=(aTextBounds.Height - aInfoPanelItemInfo.LeftImage.Height) / 2;
+				if (aInfoPanelItem.LeftImageAlignment==ImageAlignment.Center) 
+					aLeftImageLocation.Y+=(aTextBounds.Height - aInfoPanelItem.LeftImage.Height) / 2;
 				else
-					if (aInfoPanelItemInfo.LeftImageAlignment==ImageAlignment.Bottom) 
-					aLeftImageLocation.Y+=(aTextBounds.Height - aInfoPanelItemInfo.LeftImage.Height); 
+					if (aInfoPanelItem.LeftImageAlignment==ImageAlignment.Bottom) 
+					aLeftImageLocation.Y+=(aTextBounds.Height - aInfoPanelItem.LeftImage.Height); 
 				aLeftImageRect=new Rectangle(aLeftImageLocation, aLeftImageSize);
 			}
 			Rectangle aRightImageRect=Rectangle.Empty;
 			Size aRightImageSize;
 			Point aRightImageLocation;
-			if (aInfoPanelItemInfo.RightImage!=null) 
+			if (aInfoPanelItem.RightImage!=null) 
 			{
-				aRightImageSize=new Size(Math.Min(aTextBounds.Width, aInfoPanelItemInfo.RightImage.Width),
-					Math.Min(aTextBounds.Height, aInfoPanelItemInfo.RightImage.Height));
+				aRightImageSize=new Size(Math.Min(aTextBounds.Width, aInfoPanelItem.RightImage.Width),
+					Math.Min(aTextBounds.Height, aInfoPanelItem.RightImage.Height));
 				// The right image sits against the right edge of the content box.
 				aRightImageLocation=new Point(aTextBounds.Right - aRightImageSize.Width, 
 					aTextBounds.Top);
-				if (aInfoPanelItemInfo.RightImageAlignment==ImageAlignment.Center) 
-					aRightImageLocation.Y+=(aTextBounds.Height - aInfoPanelItemInfo.RightImage.Height) / 2;
+				if (aInfoPanelItem.RightImageAlignment==ImageAlignment.Center) 
+					aRightImageLocation.Y+=(aTextBounds.Height - aInfoPanelItem.RightImage.Height) / 2;
 				else
-					if (aInfoPanelItemInfo.RightImageAlignment==ImageAlignment.Bottom) 
-					aRightImageLocation.Y+=(aTextBounds.Height - aInfoPanelItemInfo.RightImage.Height); 
+					if (aInfoPanelItem.RightImageAlignment==ImageAlignment.Bottom) 
+					aRightImageLocation.Y+=(aTextBounds.Height - aInfoPanelItem.RightImage.Height); 
 
 				aRightImageRect=new Rectangle(aRightImageLocation, aRightImageSize);
 			}
@@ -143,12 +143,12 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 			// Each image takes its own width plus one horizontal offset from the text width. For
 			// example, 190 minus a 16 px image and 4 leaves 170.
 			int aTextAreaWidth=aTextBounds.Width;
-			if (aInfoPanelItemInfo.LeftImage!=null) 
-				aTextAreaWidth-=aLeftImageRect.Width + aInfoPanelItemInfo.OffsetLeftRight;
-			if (aInfoPanelItemInfo.RightImage!=null) 
-				aTextAreaWidth-=aRightImageRect.Width + aInfoPanelItemInfo.OffsetLeftRight;
+			if (aInfoPanelItem.LeftImage!=null) 
+				aTextAreaWidth-=aLeftImageRect.Width + aInfoPanelItem.OffsetLeftRight;
+			if (aInfoPanelItem.RightImage!=null) 
+				aTextAreaWidth-=aRightImageRect.Width + aInfoPanelItem.OffsetLeftRight;
 			Rectangle aTextRect = new Rectangle(
-				new Point(aInfoPanelItemInfo.LeftImage!=null ? aLeftImageRect.Right + aInfoPanelItemInfo.OffsetLeftRight : aTextBounds.X, 
+				new Point(aInfoPanelItem.LeftImage!=null ? aLeftImageRect.Right + aInfoPanelItem.OffsetLeftRight : aTextBounds.X, 
 				aTextBounds.Top), new Size(aTextAreaWidth, aTextBounds.Height));
 			// Six pixels of space above the header. GetItemSize adds the same 6 so that the
 			// heights agree.
@@ -159,17 +159,17 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 			Rectangle aDetailBounds=Rectangle.Empty;
 			// The detail area is only calculated when there is detail text. Otherwise it stays
 			// Rectangle.Empty.
-			if (aInfoPanelItemInfo.DetailValue!=null && aInfoPanelItemInfo.DetailValue.Length>0) 
+			if (aInfoPanelItem.DetailValue!=null && aInfoPanelItem.DetailValue.Length>0) 
 			{
 				Graphics aGraphics=OwnerControl.CreateGraphics();
-				SizeF aMain;
-				SizeF aAdd;
+				SizeF aHeaderSize;
+				SizeF aDetailSize;
 				try
 				{
 					// The cast means Value must be a string (or null), or an InvalidCastException
 					// is thrown.
-					aMain=aGraphics.MeasureString((string)aInfoPanelItemInfo.Value, OwnerControl.HeaderFont, aTextRect.Width, OwnerControl.StringFormat);
-					aAdd=aGraphics.MeasureString(aInfoPanelItemInfo.DetailValue, 
+					aHeaderSize=aGraphics.MeasureString((string)aInfoPanelItem.Value, OwnerControl.HeaderFont, aTextRect.Width, OwnerControl.StringFormat);
+					aDetailSize=aGraphics.MeasureString(aInfoPanelItem.DetailValue, 
 						OwnerControl.DetailFont, aTextRect.Width - 8, OwnerControl.StringFormat);
 				}
 				finally
@@ -178,15 +178,15 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 				}
 				// The detail height is limited to the space left under the header and its 6 px
 				// gap. It can become negative when the header fills the item.
-				int aMaxAddHeight=aTextRect.Height-Convert.ToInt32(aMain.Height)-6;
+				int aMaxDetailHeight=aTextRect.Height-Convert.ToInt32(aHeaderSize.Height)-6;
 				// The detail text is indented by 8 px, and the same 8 is taken off its width when
 				// it is measured.
 				aDetailBounds=new Rectangle(
-					new Point(aTextRect.X+8, aTextRect.Y + 6 + Convert.ToInt32(aMain.Height)),
-					new Size(aTextRect.Width - 8, Math.Min(Convert.ToInt32(aAdd.Height), aMaxAddHeight)));
+					new Point(aTextRect.X+8, aTextRect.Y + 6 + Convert.ToInt32(aHeaderSize.Height)),
+					new Size(aTextRect.Width - 8, Math.Min(Convert.ToInt32(aDetailSize.Height), aMaxDetailHeight)));
 			}
 
-			InfoPanelItemInfo infoPanelItemInfo = new InfoPanelItemInfo(
+			return new InfoPanelItemInfo(
 				aLeftImageRect,
 				aRightImageRect , 
 				aTextRect,
@@ -195,7 +195,6 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 				item,
 				itemText,
 				itemIndex);
-			return infoPanelItemInfo;
 		}
 		protected internal InfoPanelListBox OwnerControl 
 		{

@@ -23,13 +23,13 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 			// to the top.
 			if (TopIndex > 0) return true;
 			if (wndRect.Width < fScrollBar.Width) return false;
-			int summHeight = 0;
+			int sumHeight = 0;
 			// Adds up item heights only until they exceed the window, which avoids measuring the
 			// whole list.
 			for (int itemIndex = 0; itemIndex < fListBox.ItemCount; itemIndex++) 
 			{
-				summHeight += GetItemSize(itemIndex, wndRect.Width).Height;
-				if (summHeight > wndRect.Height) return true;
+				sumHeight += GetItemSize(itemIndex, wndRect.Width).Height;
+				if (sumHeight > wndRect.Height) return true;
 			}
 			return false;
 		}
@@ -60,9 +60,8 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
 				sizeDetail=SizeF.Empty;
 				if (item.DetailValue!=null && item.DetailValue.Length>0) 
 				{
-					int widthDetail = textAreaWidth - 8;
 					sizeDetail=g.MeasureString(item.DetailValue, 
-						InfoPanelListBox.DetailFont, widthDetail, InfoPanelListBox.StringFormat);
+						InfoPanelListBox.DetailFont, textAreaWidth - 8, InfoPanelListBox.StringFormat);
 				}
 			}
 			finally

@@ -33,22 +33,22 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
     {
       // Both casts assume the InfoPanel view info types; any other type throws
       // InvalidCastException.
-      InfoPanelListBoxViewInfo.InfoPanelItemInfo itemInfo1 = (InfoPanelListBoxViewInfo.InfoPanelItemInfo)itemInfo;
+      InfoPanelListBoxViewInfo.InfoPanelItemInfo infoPanelItemInfo = (InfoPanelListBoxViewInfo.InfoPanelItemInfo)itemInfo;
       InfoPanelListBoxViewInfo viewInfo = (InfoPanelListBoxViewInfo)info.ViewInfo;
       InfoPanelListBoxItem infoPanelItem = viewInfo.OwnerControl.Items[e.Index];
 
       // The selection fill goes first so the border, images and text are painted over it.
       if ((e.State & System.Windows.Forms.DrawItemState.Focus) > 0 || (e.State & System.Windows.Forms.DrawItemState.Selected) > 0)
         using (SolidBrush selectionBrush = new SolidBrush(infoPanelItem.InfoPanelListBox.SelectionColor))
-          e.Graphics.FillRectangle(selectionBrush,itemInfo1.Bounds);
+          e.Graphics.FillRectangle(selectionBrush,infoPanelItemInfo.Bounds);
 
       if (infoPanelItem.InfoPanelListBox.ShowBorder)
       {
-        Pen pen1 = new Pen(System.Drawing.SystemColors.ControlDark, infoPanelItem.InfoPanelListBox.BorderWidth);
+        Pen borderPen = new Pen(System.Drawing.SystemColors.ControlDark, infoPanelItem.InfoPanelListBox.BorderWidth);
         // Inset keeps the border inside the item bounds.
-        pen1.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
-        e.Graphics.DrawRectangle(pen1, itemInfo1.Bounds);
-        pen1.Dispose();
+        borderPen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
+        e.Graphics.DrawRectangle(borderPen, infoPanelItemInfo.Bounds);
+        borderPen.Dispose();
       }
 
       if (infoPanelItem.LeftImage != null)
@@ -56,29 +56,29 @@ namespace Bravilia.Util.Gui.DevExpressExtensions.XtraEditors
         // The source rectangle has the destination size, so images draw 1:1 and larger ones are
         // cropped.
         e.Graphics.DrawImage(infoPanelItem.LeftImage,
-                             itemInfo1.LeftImageRect,0,0,itemInfo1.LeftImageRect.Width,itemInfo1.LeftImageRect.Height,
+                             infoPanelItemInfo.LeftImageRect,0,0,infoPanelItemInfo.LeftImageRect.Width,infoPanelItemInfo.LeftImageRect.Height,
                              System.Drawing.GraphicsUnit.Pixel,imageAttributes);
       }
 
       if (infoPanelItem.RightImage != null)
       {
         e.Graphics.DrawImage(infoPanelItem.RightImage,
-                             itemInfo1.RightImageRect,0,0,itemInfo1.RightImageRect.Width,itemInfo1.RightImageRect.Height,
+                             infoPanelItemInfo.RightImageRect,0,0,infoPanelItemInfo.RightImageRect.Width,infoPanelItemInfo.RightImageRect.Height,
                              System.Drawing.GraphicsUnit.Pixel,imageAttributes);
       }
 
       // Value must be a string, or the cast throws.
       e.Graphics.DrawString((string)infoPanelItem.Value,infoPanelItem.InfoPanelListBox.HeaderFont,
                             System.Drawing.SystemBrushes.ControlText,
-                            itemInfo1.HeaderRect,
+                            infoPanelItemInfo.HeaderRect,
                             infoPanelItem.InfoPanelListBox.StringFormat);
 
       // Detail text is drawn only when the view info has laid out a detail rectangle.
-      if (itemInfo1.DetailRect != System.Drawing.Rectangle.Empty)
+      if (infoPanelItemInfo.DetailRect != System.Drawing.Rectangle.Empty)
       {
         e.Graphics.DrawString(infoPanelItem.DetailValue, infoPanelItem.InfoPanelListBox.DetailFont,
                               System.Drawing.SystemBrushes.ActiveCaption,
-                              itemInfo1.DetailRect,
+                              infoPanelItemInfo.DetailRect,
                               infoPanelItem.InfoPanelListBox.StringFormat);
       }
     }

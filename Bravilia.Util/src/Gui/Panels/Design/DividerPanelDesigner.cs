@@ -18,10 +18,10 @@ namespace Bravilia.Util.Gui.Panels.Design
 				{
 					SelectionRules selectionRules = SelectionRules.Moveable | SelectionRules.Visible;
 
-					if(dividerPanel == null || !dividerPanel.FixedWidth)
+					if(!dividerPanel.FixedWidth)
 						selectionRules |= SelectionRules.LeftSizeable | SelectionRules.RightSizeable;
 
-					if(dividerPanel == null || !dividerPanel.FixedHeight)
+					if(!dividerPanel.FixedHeight)
 						selectionRules |= SelectionRules.TopSizeable | SelectionRules.BottomSizeable;
 
 					return selectionRules;
